@@ -10,7 +10,7 @@ public interface ILocalizedResource{
 	string GetLanguage();
 }
 
-public class _ILocalizedResource_Impl: MonoBehaviour, ILocalizedResource{
+public class LocalizationManager: MonoBehaviour, ILocalizedResource{
 
 	public const string RESOURCE_PATH = "localization/";
 
@@ -126,8 +126,25 @@ public class _ILocalizedResource_Impl: MonoBehaviour, ILocalizedResource{
 	public const int	DESC_UNLOCKPENCIL					= 68;
 	public const int	DESC_UNLOCKTOOTHPICK				= 69;
 
+	private static LocalizationManager m_inst = null;
 	private Languages m_curLang;
 	private bool m_hasInit = false;
+
+	public static LocalizationManager GetInstance(){
+		if(m_inst == null){
+			GameObject thisGO = new GameObject("LocalizationManager");
+			m_inst = thisGO.AddComponent<LocalizationManager>();
+
+			GameObject gameOBJ = GameObject.Find("_Game");
+			if(gameOBJ == null){
+				gameOBJ = new GameObject("_Game");
+			}
+
+			thisGO.transform.parent = gameOBJ.transform;
+			DontDestroyOnLoad(gameOBJ);
+		}
+		return m_inst;
+	}
 	
 	private void SetLanguage(){
 		if(Application.isEditor){

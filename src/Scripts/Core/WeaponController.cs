@@ -266,6 +266,13 @@ public class WeaponController : MonoBehaviour
 				WeaponTrigger();
 			}
 			
+			//A stab between the fingers marks the table
+			if ((pCollider.name).Contains("Spaces"))
+			{
+				CoreScript.InstWoodStab(m_transform.position);
+				CoreScript.PlayWoodSfx();
+			}
+			
 			//Activate miss condition if it is not the first strike
 			if (m_isFirstStrike == true)
 			{
