@@ -21,12 +21,20 @@ public abstract class PlayTest
 	// runs the commands and gives back what the game printed meanwhile
 	protected static string Play(params string[] p_commands)
 	{
+		return CaptureOf(() =>
+		{
+			foreach (string command in p_commands) Player.Run(command);
+		});
+	}
+
+	protected static string CaptureOf(Action p_action)
+	{
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);
 		try
 		{
-			foreach (string command in p_commands) Player.Run(command);
+			p_action();
 		}
 		finally
 		{
