@@ -93,11 +93,14 @@ public class GameplayTests : PlayTest
 	public void AStabInTheHandEndsTheGameAndTheFailScreenShows15SecondsLater()
 	{
 		StartGame();
-		string output = Play("tap", "hit SphereCollider1", "hit SphereCollider7");
+		Vector3 rest = Get("Main Camera").transform.position;
+		string output = Play("tap", "hit SphereCollider1", "hit SphereCollider7", "wait 0");
 		Assert.True(CoreScript.isLose);
 		Assert.Contains("Sound: game_over", output);
 		Assert.True(Shown("Dim_Mask"));
+		Assert.NotEqual(rest.x, Get("Main Camera").transform.position.x);
 		Play("wait 1.4");
+		Assert.Equal(rest.x, Get("Main Camera").transform.position.x);
 		Assert.False(Shown("Img_Fail"));
 		Play("wait 0.2");
 		Assert.True(Shown("Img_Fail"));

@@ -127,6 +127,7 @@ public class MainMenuTests : PlayTest
 		Play("click Btn_SendFeedback");
 		Assert.True(Shown("Bg_SendFeedback"));
 		Assert.Equal("Do you want to send us your feedback?", Label("UI Group SendFeedback/Label_SendFeedback"));
+		Assert.Equal("typewriter22", Get("Label_SendFeedback").GetComponent<UILabel>().fontAsset.name);
 
 		Assert.Contains("Email composer: to support@studio.example", Play("click Btn_SendFeedback_Yes"));
 
