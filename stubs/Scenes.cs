@@ -10,9 +10,8 @@ public static class Scenes
 {
 	private const bool SHOWN = true;
 	private const bool HIDDEN = false;
-	private static readonly string[] FINGERS = { "Pinky", "Ring", "Middle", "Index", "Thumb" };
 
-	private static List<Action> s_scripts = new List<Action>();
+	private static List<Action> s_scripts;
 
 	public static void Build(string p_level)
 	{
@@ -203,11 +202,9 @@ public static class Scenes
 		return prefab;
 	}
 
-	private static GameObject[] Buttons(bool p_isShown, params string[] p_names)
+	private static void Buttons(bool p_isShown, params string[] p_names)
 	{
-		GameObject[] buttons = Objects(p_isShown, p_names);
-		foreach (GameObject button in buttons) Script<UIButton>(button, null);
-		return buttons;
+		foreach (GameObject button in Objects(p_isShown, p_names)) Script<UIButton>(button, null);
 	}
 
 	private static GameObject[] Objects(bool p_isShown, params string[] p_names)
