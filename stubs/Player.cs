@@ -77,6 +77,8 @@ public static class Player
 				Debug.Log("Unknown command: " + p_command);
 				break;
 		}
+		// as on the device, a newly loaded scene draws its first frame before the player can touch it
+		while (Engine.s_loadedFrame == Time.frameCount && !Application.s_hasQuit) Engine.Frame(null);
 	}
 
 	private static void Touch(GameObject p_button)
