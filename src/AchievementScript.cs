@@ -210,6 +210,7 @@ public class AchievementScript : MonoBehaviour
 	{
 		if(Application.loadedLevelName != "ZombieScene") { return; }
 		
+		int fontIndex = ACHUNLOCK;
 		switch(p_dir)
 		{
 			case "lbl_popup":
@@ -219,6 +220,7 @@ public class AchievementScript : MonoBehaviour
 			case "lbl_popup2":
 				p_dir = "UI Group Pop Up/lbl_popup2_uil";
 				m_fontColor = Color.grey + Color.black; // gray color
+				fontIndex = ITEMUNLOCK;
 				break;
 			default:
 				SetUILabels("UI Group Pop Up/lbl_popup_uil", mAchPopFonts[(int)ACHUNLOCK], strlocalizedText, TextAnchor.MiddleCenter, m_fontColor);
@@ -226,7 +228,7 @@ public class AchievementScript : MonoBehaviour
 				return;
 		}
 		
-		SetUILabels(p_dir, mAchPopFonts[(int)ACHUNLOCK], strlocalizedText, TextAnchor.MiddleCenter, m_fontColor);
+		SetUILabels(p_dir, mAchPopFonts[fontIndex], strlocalizedText, TextAnchor.MiddleCenter, m_fontColor);
 	}
 	
 	void DrawLabels(int page)

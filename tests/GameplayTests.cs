@@ -8,6 +8,17 @@ public class GameplayTests : PlayTest
 		return Get(CoreScript.isMaleHand ? "SpacesM1" : "SpacesF1").collider.enabled;
 	}
 
+	// destroys the hand's animation controllers, counting them
+	private static int Controllers(string p_hand)
+	{
+		int count = 0;
+		for (GameObject hand = Get(p_hand); hand.GetComponent<AnimationController>() != null; count++)
+		{
+			Object.Destroy(hand.GetComponent<AnimationController>());
+		}
+		return count;
+	}
+
 	private static float SwingPerFrame()
 	{
 		float before = ArmAngle();
@@ -200,6 +211,8 @@ public class GameplayTests : PlayTest
 		Assert.Equal("00", Text("UI Score"));
 		Assert.Null(Get("Blood(Clone)"));
 		Assert.False(Shown("Dim_Mask"));
+		Play("click Btn_Pause", "click Btn_Reset");
+		Assert.True(Controllers("FZombie_hand") <= 1 && Controllers("MZombie_hand") <= 1);
 
 		Play("click Btn_Pause", "click Btn_IGM_Home", "wait 2.9");
 		Assert.Equal("ZombieScene", Application.loadedLevelName);

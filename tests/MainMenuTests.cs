@@ -191,9 +191,10 @@ public class MainMenuTests : PlayTest
 	}
 
 	[Theory]
-	[InlineData("Btn_RateApp_Yes", 200, true)]
-	[InlineData("Btn_RateApp_No", 200, false)]
-	[InlineData("Btn_RateApp_Later", 0, false)]
+	[InlineData("click Btn_RateApp_Yes", 200, true)]
+	[InlineData("click Btn_RateApp_No", 200, false)]
+	[InlineData("click Btn_RateApp_Later", 0, false)]
+	[InlineData("back", 200, false)]
 	public void RateAppAnswersSetTheCounter(string p_answer, int p_counter, bool p_opensStore)
 	{
 		PlayerPrefs.SetInt("rateAppCounter", 5);
@@ -201,7 +202,7 @@ public class MainMenuTests : PlayTest
 		Assert.True(Shown("Bg_RateApp"));
 		Assert.Equal("Enjoying the game? Please rate it!", Label("UI Group RateApp/Label_RateApp"));
 
-		string output = Play("click " + p_answer);
+		string output = Play(p_answer);
 		Assert.Equal(p_counter, PlayerPrefs.GetInt("rateAppCounter"));
 		Assert.Equal(p_opensStore, output.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.tacotyph.games.zombievsknife"));
 		Assert.False(Shown("Bg_RateApp"));

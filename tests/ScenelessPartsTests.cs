@@ -71,6 +71,6 @@ public class ScenelessPartsTests : PlayTest
 		Assert.Equal(3.0F, holder.transform.localPosition.y);
 		WeaponLerpController.PauseAnim();
 		Assert.Equal(0.0F, holder.transform.localPosition.y);
-		Assert.Equal(1.0F, WeaponLerpController.animSpeed);
+		Assert.Equal(0.0F, WeaponLerpController.animSpeed);
 	}
 }

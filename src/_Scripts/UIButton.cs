@@ -19,6 +19,15 @@ public class UIButton : MonoBehaviour
 		}
 	}
 
+	//Released anywhere after a press, over the button or off it
+	void OnMouseUp()
+	{
+		if (IsActive())
+		{
+			Display = normalState;
+		}
+	}
+
 	void OnMouseUpAsButton()
 	{
 		if (IsActive())

@@ -24,9 +24,9 @@ public sealed class notification {
 	
 	public void setDebugLevel(int p_level)
 	{
-		AndroidJavaObject javaNotificationObj = 
-			new AndroidJavaObject("com.teldetra.tools.notifications.PushNotification",  new object[] {m_javaMainObj});
-		javaNotificationObj.Call("setDebugLevel", new object[] {p_level});
+		using(AndroidJavaObject javaNotificationObj = 
+			new AndroidJavaObject("com.teldetra.tools.notifications.PushNotification",  new object[] {m_javaMainObj}))
+			javaNotificationObj.Call("setDebugLevel", new object[] {p_level});
 	}
 	
 	public void requestPush(string p_gameId)
@@ -52,9 +52,9 @@ public sealed class notification {
 				}
 			}
 
-		AndroidJavaObject javaNotificationObj = 
-			new AndroidJavaObject("com.teldetra.tools.notifications.PushNotification",  new object[] {m_javaMainObj});
-		javaNotificationObj.Call("requestPush", new object[]{SystemInfo.deviceUniqueIdentifier, p_gameId, m_firstMsg});
+		using(AndroidJavaObject javaNotificationObj = 
+			new AndroidJavaObject("com.teldetra.tools.notifications.PushNotification",  new object[] {m_javaMainObj}))
+			javaNotificationObj.Call("requestPush", new object[]{SystemInfo.deviceUniqueIdentifier, p_gameId, m_firstMsg});
 	}//Perform main request for push notification
 
 

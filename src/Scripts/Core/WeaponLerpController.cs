@@ -35,13 +35,13 @@ public class WeaponLerpController : MonoBehaviour {
 	public static void PlayAnim()
 	{
 		mHolder.transform.localPosition = new Vector3(mHolder.transform.localPosition.x, mHolder.transform.localPosition.y + 3.0F, mHolder.transform.localPosition.z);
+		mWeapon.animation[MOVE].speed = 1.0F;
 	}
 	
 	public static void PauseAnim()
 	{
 		mWeapon.animation[MOVE].speed = 0.0F;
 		mHolder.transform.localPosition = new Vector3(mHolder.transform.localPosition.x, mHolder.transform.localPosition.y - 3.0F, mHolder.transform.localPosition.z);
-		mWeapon.animation[MOVE].speed = 1.0F;
 	}
 	
 	public static float animSpeed{

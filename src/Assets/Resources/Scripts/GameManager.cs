@@ -591,12 +591,12 @@ public class GameManager : MonoBehaviour {
 				ShowOptionsDialog(false);
 				
 				if (m_showRateAppDialog) {
-					HideDialog(DialogType.RATE_APP_DIALOG);
-					m_showRateAppDialog = false;
-					
 					if (GameObject.Find(m_bgRateApp).renderer.enabled) {
 						PlayerPrefs.SetInt("rateAppCounter", 200);
 					}				
+					
+					HideDialog(DialogType.RATE_APP_DIALOG);
+					m_showRateAppDialog = false;
 				}
 				
 				ShowRateAppDialog(false);
@@ -726,11 +726,14 @@ public class GameManager : MonoBehaviour {
         
 		if (m_FeedbackAppsLabel != null) {
 			m_FeedbackAppsLabel.GetComponent<UILabel>().enabled = m_showFeedbackDialog;
-		} else if (m_MoreAppsLabel != null) {
+		}
+		if (m_MoreAppsLabel != null) {
 			m_MoreAppsLabel.GetComponent<UILabel>().enabled = m_showMoreAppsDialog;
-		} else if (m_RateAppsLabel != null) {
+		}
+		if (m_RateAppsLabel != null) {
 			m_RateAppsLabel.GetComponent<UILabel>().enabled = m_showRateAppDialog;
-		} else if (m_CreditsLabel != null) {
+		}
+		if (m_CreditsLabel != null) {
 			m_CreditsLabel.GetComponent<UIAutoScrollLabel>().isShowing = m_showCreditsDialog;
 		}	
         

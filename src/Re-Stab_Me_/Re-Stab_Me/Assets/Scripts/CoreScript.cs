@@ -113,7 +113,7 @@ public class CoreScript : MonoBehaviour
 
 	private void OnApplicationPause()
 	{
-		if(m_gameStart)
+		if(m_gameStart && !isLose)
 		{
 			weaponController.PauseMotion();
 			m_bgPauseMenu.transform.position = new Vector3(1.4f,-8999.5f,1);
@@ -122,6 +122,9 @@ public class CoreScript : MonoBehaviour
 			m_btnPause.transform.position = new Vector3(1.4f,-8999.9f,0.7f);
 			m_btnSlideUp.transform.position = new Vector3(1.4f,-8999.9f,0.7f);
 			ShowDimMask(true);
+			HideDropdownMenu(true);
+			m_btnPause.renderer.enabled = false;
+			isDropdownVisible = true;
 		}      
 	}
 
@@ -811,12 +814,14 @@ public class CoreScript : MonoBehaviour
 		
 		if(isMaleHand)
 		{
-			maleHandObj.AddComponent<AnimationController>();
+			if(maleHandObj.GetComponent<AnimationController>() == null)
+				maleHandObj.AddComponent<AnimationController>();
 			animController = maleHandObj.GetComponent<AnimationController>();
 		}
 		else
 		{
-			femaleHandObj.AddComponent<AnimationController>();
+			if(femaleHandObj.GetComponent<AnimationController>() == null)
+				femaleHandObj.AddComponent<AnimationController>();
 			animController = femaleHandObj.GetComponent<AnimationController>();
 		}
 		animController.InitAnimation();
