@@ -212,7 +212,8 @@ public class GameplayTests : PlayTest
 		Assert.Null(Get("Blood(Clone)"));
 		Assert.False(Shown("Dim_Mask"));
 		Play("click Btn_Pause", "click Btn_Reset");
-		Assert.True(Controllers("FZombie_hand") <= 1 && Controllers("MZombie_hand") <= 1);
+		Assert.InRange(Controllers("FZombie_hand"), 0, 1);
+		Assert.InRange(Controllers("MZombie_hand"), 0, 1);
 
 		Play("click Btn_Pause", "click Btn_IGM_Home", "wait 2.9");
 		Assert.Equal("ZombieScene", Application.loadedLevelName);
