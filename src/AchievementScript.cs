@@ -238,54 +238,54 @@ public class AchievementScript : MonoBehaviour
 		switch(page)
 		{
 			case PAGE_1:
-				lbl_1 = Game.GetLocalizationManager().GetString((int)Achievements.NOTOOTHDECAY);
-				lbl_2 = Game.GetLocalizationManager().GetString((int)Achievements.PENPRICK);
-				lbl_3 = Game.GetLocalizationManager().GetString((int)Achievements.PENCILPUSHER);
-				lbl_4 = Game.GetLocalizationManager().GetString((int)Achievements.BUTTERFLYBLADE);
-				dsc_1 = Game.GetLocalizationManager().GetString(24);
-				dsc_2 = Game.GetLocalizationManager().GetString(25);
-				dsc_3 = Game.GetLocalizationManager().GetString(26);
-				dsc_4 = Game.GetLocalizationManager().GetString(27);
+				lbl_1 = Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_BORED);
+				lbl_2 = Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_SAFE);
+				lbl_3 = Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_DANGEROUS);
+				lbl_4 = Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_CHILDPLAY);
+				dsc_1 = Game.GetLocalizationManager().GetString(LocalizationManager.DESC_ACH_BORED);
+				dsc_2 = Game.GetLocalizationManager().GetString(LocalizationManager.DESC_ACH_SAFE);
+				dsc_3 = Game.GetLocalizationManager().GetString(LocalizationManager.DESC_ACH_DANGEROUS);
+				dsc_4 = Game.GetLocalizationManager().GetString(LocalizationManager.DESC_ACH_CHILDPLAY);
 				EnableRenderer("Page_Up", false);
 				EnableRenderer("Page_Down", true);
 				DrawAchievements(PAGE_1);
 				break;
 				
 			case PAGE_2:
-				lbl_1 = Game.GetLocalizationManager().GetString(MAX_ACHIEVEMENT);
-				lbl_2 = Game.GetLocalizationManager().GetString(15);
-				lbl_3 = Game.GetLocalizationManager().GetString(16);
-				lbl_4 = Game.GetLocalizationManager().GetString(17);
-				dsc_1 = Game.GetLocalizationManager().GetString(28);
-				dsc_2 = Game.GetLocalizationManager().GetString(29);
-				dsc_3 = Game.GetLocalizationManager().GetString(30);
-				dsc_4 = Game.GetLocalizationManager().GetString(31);
+				lbl_1 = Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_CROSSED);
+				lbl_2 = Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_LIFTFINGER);
+				lbl_3 = Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_EXPERTSMASHER);
+				lbl_4 = Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_FASTANDFURIOUS);
+				dsc_1 = Game.GetLocalizationManager().GetString(LocalizationManager.DESC_ACH_CROSSED);
+				dsc_2 = Game.GetLocalizationManager().GetString(LocalizationManager.DESC_ACH_LIFTFINGER);
+				dsc_3 = Game.GetLocalizationManager().GetString(LocalizationManager.DESC_ACH_EXPERTSMASHER);
+				dsc_4 = Game.GetLocalizationManager().GetString(LocalizationManager.DESC_ACH_FASTANDFURIOUS);
 				EnableRenderer("Page_Up", true);
 				EnableRenderer("Page_Down", true);
 				DrawAchievements(PAGE_2);
 				break;
 				
 			case PAGE_3:
-				lbl_1 = Game.GetLocalizationManager().GetString(18);
-				lbl_2 = Game.GetLocalizationManager().GetString(19);
-				lbl_3 = Game.GetLocalizationManager().GetString(20);
-				lbl_4 = Game.GetLocalizationManager().GetString(21);
-				dsc_1 = Game.GetLocalizationManager().GetString(32);
-				dsc_2 = Game.GetLocalizationManager().GetString(33);
-				dsc_3 = Game.GetLocalizationManager().GetString(34);
-				dsc_4 = Game.GetLocalizationManager().GetString(35);
+				lbl_1 = Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_KNIFEPOINT);
+				lbl_2 = Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_TICKLISH);
+				lbl_3 = Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_NODECAY);
+				lbl_4 = Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_PENPRICK);
+				dsc_1 = Game.GetLocalizationManager().GetString(LocalizationManager.DESC_ACH_KNIFEPOINT);
+				dsc_2 = Game.GetLocalizationManager().GetString(LocalizationManager.DESC_ACH_TICKLISH);
+				dsc_3 = Game.GetLocalizationManager().GetString(LocalizationManager.DESC_ACH_NODECAY);
+				dsc_4 = Game.GetLocalizationManager().GetString(LocalizationManager.DESC_ACH_PENPRICK);
 				EnableRenderer("Page_Up", true);
 				EnableRenderer("Page_Down", true);
 				DrawAchievements(PAGE_3);
 				break;
 				
 			case PAGE_4:
-				lbl_1 = Game.GetLocalizationManager().GetString(22);
-				lbl_2 = Game.GetLocalizationManager().GetString(23);
+				lbl_1 = Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_PENCILPUSHER);
+				lbl_2 = Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_BUTTERFLYBLADE);
 				lbl_3 = string.Empty;
 				lbl_4 = string.Empty;
-				dsc_1 = Game.GetLocalizationManager().GetString(36);
-				dsc_2 = Game.GetLocalizationManager().GetString(37);
+				dsc_1 = Game.GetLocalizationManager().GetString(LocalizationManager.DESC_ACH_PENCILPUSHER);
+				dsc_2 = Game.GetLocalizationManager().GetString(LocalizationManager.DESC_ACH_BUTTERFLYBLADE);
 				dsc_3 = string.Empty;
 				dsc_4 = string.Empty;
 				EnableRenderer("Page_Up", true);
@@ -472,77 +472,77 @@ public class AchievementScript : MonoBehaviour
 		switch(pAchievements)
 		{
 			case Achievements.BOREDTODEATH :
-				SetPopUpValue(Game.GetLocalizationManager().GetString((int)Achievements.NOTOOTHDECAY), "lbl_popup");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_BORED), "lbl_popup");
 				if(NetworkHTTPInterface.isConnectedToServer) GameHall.GetInstance().submitAchievement("com.teldetra.games.zombievsknife_1", new string[]{"finger3d", "1"});
 				HalfAchievementWin();
 				break;
 			case Achievements.SAFEHANDS :
-				SetPopUpValue(Game.GetLocalizationManager().GetString((int)Achievements.PENPRICK), "lbl_popup");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_SAFE), "lbl_popup");
 				if(NetworkHTTPInterface.isConnectedToServer) GameHall.GetInstance().submitAchievement("com.teldetra.games.zombievsknife_2", new string[]{"finger3d", "1"});
 				HalfAchievementWin();
 				break;
 			case Achievements.DANGEROUS:
-				SetPopUpValue(Game.GetLocalizationManager().GetString((int)Achievements.PENCILPUSHER), "lbl_popup");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_DANGEROUS), "lbl_popup");
 				if(NetworkHTTPInterface.isConnectedToServer) GameHall.GetInstance().submitAchievement("com.teldetra.games.zombievsknife_3", new string[]{"finger3d", "1"});
 				HalfAchievementWin();
 				break;
 			case Achievements.CHILDSPLAY :
-				SetPopUpValue(Game.GetLocalizationManager().GetString((int)Achievements.BUTTERFLYBLADE), "lbl_popup");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_CHILDPLAY), "lbl_popup");
 				if(NetworkHTTPInterface.isConnectedToServer) GameHall.GetInstance().submitAchievement("com.teldetra.games.zombievsknife_4", new string[]{"finger3d", "1"});
 				HalfAchievementWin();
 				break;
 			case Achievements.CROSSED :
-				SetPopUpValue(Game.GetLocalizationManager().GetString(MAX_ACHIEVEMENT), "lbl_popup");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_CROSSED), "lbl_popup");
 				if(NetworkHTTPInterface.isConnectedToServer) GameHall.GetInstance().submitAchievement("com.teldetra.games.zombievsknife_5", new string[]{"finger3d", "1"});
 				HalfAchievementWin();
 				break;
 			case Achievements.LIFTFINGER :
-				SetPopUpValue(Game.GetLocalizationManager().GetString(15), "lbl_popup");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_LIFTFINGER), "lbl_popup");
 				if(NetworkHTTPInterface.isConnectedToServer) GameHall.GetInstance().submitAchievement("com.teldetra.games.zombievsknife_6", new string[]{"finger3d", "1"});
 				HalfAchievementWin();
 				break;
 			case Achievements.EXPERTSMASHER :
-				SetPopUpValue(Game.GetLocalizationManager().GetString(16), "lbl_popup");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_EXPERTSMASHER), "lbl_popup");
 				if(NetworkHTTPInterface.isConnectedToServer) GameHall.GetInstance().submitAchievement("com.teldetra.games.zombievsknife_7", new string[]{"finger3d", "1"});
 				HalfAchievementWin();
 				break;
 			case Achievements.FASTANDFURIOUS :
-				SetPopUpValue(Game.GetLocalizationManager().GetString(17), "lbl_popup");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_FASTANDFURIOUS), "lbl_popup");
 				if(NetworkHTTPInterface.isConnectedToServer) GameHall.GetInstance().submitAchievement("com.teldetra.games.zombievsknife_8", new string[]{"finger3d", "1"});
 				HalfAchievementWin();
 				break;
 			case Achievements.KNIFEPOINT :
-				SetPopUpValue(Game.GetLocalizationManager().GetString(18), "lbl_popup");
-				SetPopUpValue(Game.GetLocalizationManager().GetString(65), "lbl_popup2");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_KNIFEPOINT), "lbl_popup");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.DESC_UNLOCKSWAB), "lbl_popup2");
 				if(NetworkHTTPInterface.isConnectedToServer) GameHall.GetInstance().submitAchievement("com.teldetra.games.zombievsknife_9", new string[]{"finger3d", "1"});
 				ShowAchievementWin();
 				break;
 			case Achievements.TICKLISH :
-				SetPopUpValue(Game.GetLocalizationManager().GetString(19), "lbl_popup");
-				SetPopUpValue(Game.GetLocalizationManager().GetString(69), "lbl_popup2");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_TICKLISH), "lbl_popup");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.DESC_UNLOCKTOOTHPICK), "lbl_popup2");
 				if(NetworkHTTPInterface.isConnectedToServer) GameHall.GetInstance().submitAchievement("com.teldetra.games.zombievsknife_10", new string[]{"finger3d", "1"});
 				ShowAchievementWin();
 				break;
 			case Achievements.NOTOOTHDECAY :
-				SetPopUpValue(Game.GetLocalizationManager().GetString(20), "lbl_popup");
-				SetPopUpValue(Game.GetLocalizationManager().GetString(66), "lbl_popup2");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_NODECAY), "lbl_popup");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.DESC_UNLOCKBALLPEN), "lbl_popup2");
 				if(NetworkHTTPInterface.isConnectedToServer) GameHall.GetInstance().submitAchievement("com.teldetra.games.zombievsknife_11", new string[]{"finger3d", "1"});
 				ShowAchievementWin();
 				break;
 			case Achievements.PENPRICK :
-				SetPopUpValue(Game.GetLocalizationManager().GetString(21), "lbl_popup");
-				SetPopUpValue(Game.GetLocalizationManager().GetString(68), "lbl_popup2");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_PENPRICK), "lbl_popup");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.DESC_UNLOCKPENCIL), "lbl_popup2");
 				if(NetworkHTTPInterface.isConnectedToServer) GameHall.GetInstance().submitAchievement("com.teldetra.games.zombievsknife_12", new string[]{"finger3d", "1"});
 				ShowAchievementWin();
 				break;
 			case Achievements.PENCILPUSHER :
-				SetPopUpValue(Game.GetLocalizationManager().GetString(22), "lbl_popup");
-				SetPopUpValue(Game.GetLocalizationManager().GetString(67), "lbl_popup2");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_PENCILPUSHER), "lbl_popup");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.DESC_UNLOCKBALISONG), "lbl_popup2");
 				if(NetworkHTTPInterface.isConnectedToServer) GameHall.GetInstance().submitAchievement("com.teldetra.games.zombievsknife_13", new string[]{"finger3d", "1"});
 				ShowAchievementWin();
 				break;
 			case Achievements.BUTTERFLYBLADE :
-				SetPopUpValue(Game.GetLocalizationManager().GetString(23), "lbl_popup");
+				SetPopUpValue(Game.GetLocalizationManager().GetString(LocalizationManager.TTL_ACH_BUTTERFLYBLADE), "lbl_popup");
 				if(NetworkHTTPInterface.isConnectedToServer) GameHall.GetInstance().submitAchievement("com.teldetra.games.zombievsknife_14", new string[]{"finger3d", "1"});
 				HalfAchievementWin();
 				break;
