@@ -85,10 +85,10 @@ public class AchievementScript : MonoBehaviour
 		
 		mLocale = Game.GetLocalizationManager().GetLanguage();
 		
-		mAchListFonts[(int)ACHUNLOCK] = ((mLocale == "EN")? "greenfuz25": "ARIALUNI23");
-		mAchListFonts[(int)ITEMUNLOCK] = ((mLocale == "EN")? "typewriter16": "ARIALUNI18");
-		mAchPopFonts[(int)ACHUNLOCK] = ((mLocale == "EN")? "greenfuz25": "ARIALUNI23");
-		mAchPopFonts[(int)ITEMUNLOCK] = ((mLocale == "EN")? "typewriter16": "ARIALUNI18");
+		mAchListFonts[ACHUNLOCK] = ((mLocale == "EN")? "greenfuz25": "ARIALUNI23");
+		mAchListFonts[ITEMUNLOCK] = ((mLocale == "EN")? "typewriter16": "ARIALUNI18");
+		mAchPopFonts[ACHUNLOCK] = ((mLocale == "EN")? "greenfuz25": "ARIALUNI23");
+		mAchPopFonts[ITEMUNLOCK] = ((mLocale == "EN")? "typewriter16": "ARIALUNI18");
 		
 		Init ();	
 	}
@@ -200,10 +200,10 @@ public class AchievementScript : MonoBehaviour
 	
 	void SetUILabels(string p_dir, string p_fonts, string p_value, TextAnchor p_alignment, Color p_fontColor)
 	{
-		(Game.GetUIManager().controls[p_dir] as UILabel).font = p_fonts;
-		(Game.GetUIManager().controls[p_dir] as UILabel).Value = p_value;
-		(Game.GetUIManager().controls[p_dir] as UILabel).alignment = p_alignment;
-		(Game.GetUIManager().controls[p_dir] as UILabel).fontColor = p_fontColor;
+		Game.GetUIManager().controls[p_dir].font = p_fonts;
+		Game.GetUIManager().controls[p_dir].Value = p_value;
+		Game.GetUIManager().controls[p_dir].alignment = p_alignment;
+		Game.GetUIManager().controls[p_dir].fontColor = p_fontColor;
 	}
 	
 	void SetPopUpValue(string strlocalizedText, string p_dir)
@@ -223,8 +223,8 @@ public class AchievementScript : MonoBehaviour
 				fontIndex = ITEMUNLOCK;
 				break;
 			default:
-				SetUILabels("UI Group Pop Up/lbl_popup_uil", mAchPopFonts[(int)ACHUNLOCK], strlocalizedText, TextAnchor.MiddleCenter, m_fontColor);
-				SetUILabels("UI Group Pop Up/lbl_popup2_uil", mAchPopFonts[(int)ITEMUNLOCK], strlocalizedText, TextAnchor.MiddleCenter, m_fontColor);
+				SetUILabels("UI Group Pop Up/lbl_popup_uil", mAchPopFonts[ACHUNLOCK], strlocalizedText, TextAnchor.MiddleCenter, m_fontColor);
+				SetUILabels("UI Group Pop Up/lbl_popup2_uil", mAchPopFonts[ITEMUNLOCK], strlocalizedText, TextAnchor.MiddleCenter, m_fontColor);
 				return;
 		}
 		
@@ -297,19 +297,19 @@ public class AchievementScript : MonoBehaviour
 				break;
 		}
 		
-		SetUILabels("UI Group Labels/lbl_ach1_uiL", mAchListFonts[(int)ACHUNLOCK], lbl_1, TextAnchor.MiddleCenter, Color.black);
-		SetUILabels("UI Group Labels/lbl_ach1_uiL_shade", mAchListFonts[(int)ACHUNLOCK], lbl_1, TextAnchor.MiddleCenter, Color.red);
-		SetUILabels("UI Group Labels/lbl_ach2_uiL", mAchListFonts[(int)ACHUNLOCK], lbl_2, TextAnchor.MiddleCenter, Color.black);
-		SetUILabels("UI Group Labels/lbl_ach2_uiL_shade", mAchListFonts[(int)ACHUNLOCK], lbl_2, TextAnchor.MiddleCenter, Color.red);
-		SetUILabels("UI Group Labels/lbl_ach3_uiL", mAchListFonts[(int)ACHUNLOCK], lbl_3, TextAnchor.MiddleCenter, Color.black);
-		SetUILabels("UI Group Labels/lbl_ach3_uiL_shade", mAchListFonts[(int)ACHUNLOCK], lbl_3, TextAnchor.MiddleCenter, Color.red);
-		SetUILabels("UI Group Labels/lbl_ach4_uiL", mAchListFonts[(int)ACHUNLOCK], lbl_4, TextAnchor.MiddleCenter, Color.black);
-		SetUILabels("UI Group Labels/lbl_ach4_uiL_shade", mAchListFonts[(int)ACHUNLOCK], lbl_4, TextAnchor.MiddleCenter, Color.red);
+		SetUILabels("UI Group Labels/lbl_ach1_uiL", mAchListFonts[ACHUNLOCK], lbl_1, TextAnchor.MiddleCenter, Color.black);
+		SetUILabels("UI Group Labels/lbl_ach1_uiL_shade", mAchListFonts[ACHUNLOCK], lbl_1, TextAnchor.MiddleCenter, Color.red);
+		SetUILabels("UI Group Labels/lbl_ach2_uiL", mAchListFonts[ACHUNLOCK], lbl_2, TextAnchor.MiddleCenter, Color.black);
+		SetUILabels("UI Group Labels/lbl_ach2_uiL_shade", mAchListFonts[ACHUNLOCK], lbl_2, TextAnchor.MiddleCenter, Color.red);
+		SetUILabels("UI Group Labels/lbl_ach3_uiL", mAchListFonts[ACHUNLOCK], lbl_3, TextAnchor.MiddleCenter, Color.black);
+		SetUILabels("UI Group Labels/lbl_ach3_uiL_shade", mAchListFonts[ACHUNLOCK], lbl_3, TextAnchor.MiddleCenter, Color.red);
+		SetUILabels("UI Group Labels/lbl_ach4_uiL", mAchListFonts[ACHUNLOCK], lbl_4, TextAnchor.MiddleCenter, Color.black);
+		SetUILabels("UI Group Labels/lbl_ach4_uiL_shade", mAchListFonts[ACHUNLOCK], lbl_4, TextAnchor.MiddleCenter, Color.red);
 		
-		SetUILabels("UI Group Labels/lbl_ach1_uiL_dsc", mAchListFonts[(int)ITEMUNLOCK], dsc_1, TextAnchor.MiddleCenter, Color.black);
-		SetUILabels("UI Group Labels/lbl_ach2_uiL_dsc", mAchListFonts[(int)ITEMUNLOCK], dsc_2, TextAnchor.MiddleCenter, Color.black);
-		SetUILabels("UI Group Labels/lbl_ach3_uiL_dsc", mAchListFonts[(int)ITEMUNLOCK], dsc_3, TextAnchor.MiddleCenter, Color.black);
-		SetUILabels("UI Group Labels/lbl_ach4_uiL_dsc", mAchListFonts[(int)ITEMUNLOCK], dsc_4, TextAnchor.MiddleCenter, Color.black);
+		SetUILabels("UI Group Labels/lbl_ach1_uiL_dsc", mAchListFonts[ITEMUNLOCK], dsc_1, TextAnchor.MiddleCenter, Color.black);
+		SetUILabels("UI Group Labels/lbl_ach2_uiL_dsc", mAchListFonts[ITEMUNLOCK], dsc_2, TextAnchor.MiddleCenter, Color.black);
+		SetUILabels("UI Group Labels/lbl_ach3_uiL_dsc", mAchListFonts[ITEMUNLOCK], dsc_3, TextAnchor.MiddleCenter, Color.black);
+		SetUILabels("UI Group Labels/lbl_ach4_uiL_dsc", mAchListFonts[ITEMUNLOCK], dsc_4, TextAnchor.MiddleCenter, Color.black);
 	}
 	
 	void DrawAchievements(int page)
