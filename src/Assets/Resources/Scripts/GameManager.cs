@@ -278,10 +278,10 @@ public class GameManager : MonoBehaviour {
 		m_gameButtonSource.playOnAwake = false;
 
         string prefixImg = "Textures/gui/optionsmenu/";
-        optionsStateImg[0] = Resources.Load(prefixImg + "buttons/btn_music_hit") as Texture2D;
-        optionsStateImg[1] = Resources.Load(prefixImg + "buttons/btn_music") as Texture2D;
-        optionsStateImg[2] = Resources.Load(prefixImg + "buttons/btn_sound_hit") as Texture2D ;
-        optionsStateImg[3] = Resources.Load(prefixImg + "buttons/btn_sound") as Texture2D;
+        optionsStateImg[BGM_ENABLE] = Resources.Load(prefixImg + "buttons/btn_music_hit") as Texture2D;
+        optionsStateImg[BGM_DISABLE] = Resources.Load(prefixImg + "buttons/btn_music") as Texture2D;
+        optionsStateImg[SFX_ENABLE] = Resources.Load(prefixImg + "buttons/btn_sound_hit") as Texture2D ;
+        optionsStateImg[SFX_DISABLE] = Resources.Load(prefixImg + "buttons/btn_sound") as Texture2D;
 
         btnBGM = GameObject.Find(m_btnBgm).GetComponent<UIButton>();
         btnSFX = GameObject.Find(m_btnSfx).GetComponent<UIButton>();
@@ -317,15 +317,15 @@ public class GameManager : MonoBehaviour {
 
         if (PlayerPrefs.GetInt("isBGMMute") != 1)
         {
-            btnBGM.Display = optionsStateImg[0];
-            btnBGM.normalState = optionsStateImg[0];
-            btnBGM.hitState = optionsStateImg[1];
+            btnBGM.Display = optionsStateImg[BGM_ENABLE];
+            btnBGM.normalState = optionsStateImg[BGM_ENABLE];
+            btnBGM.hitState = optionsStateImg[BGM_DISABLE];
         } 
         else
         {
-            btnBGM.Display = optionsStateImg[1];
-            btnBGM.normalState = optionsStateImg[1];
-            btnBGM.hitState = optionsStateImg[0];
+            btnBGM.Display = optionsStateImg[BGM_DISABLE];
+            btnBGM.normalState = optionsStateImg[BGM_DISABLE];
+            btnBGM.hitState = optionsStateImg[BGM_ENABLE];
         }
     }
 
@@ -334,15 +334,15 @@ public class GameManager : MonoBehaviour {
         
         if (PlayerPrefs.GetInt("isSFXMute") != 1)
         {
-            btnSFX.Display = optionsStateImg[2];
-            btnSFX.normalState = optionsStateImg[2];
-            btnSFX.hitState = optionsStateImg[3];
+            btnSFX.Display = optionsStateImg[SFX_ENABLE];
+            btnSFX.normalState = optionsStateImg[SFX_ENABLE];
+            btnSFX.hitState = optionsStateImg[SFX_DISABLE];
         }
         else
         {
-            btnSFX.Display = optionsStateImg[3];
-            btnSFX.normalState = optionsStateImg[3];
-            btnSFX.hitState = optionsStateImg[2];
+            btnSFX.Display = optionsStateImg[SFX_DISABLE];
+            btnSFX.normalState = optionsStateImg[SFX_DISABLE];
+            btnSFX.hitState = optionsStateImg[SFX_ENABLE];
         }
     }
 
@@ -626,7 +626,7 @@ public class GameManager : MonoBehaviour {
 	   EnableRenderer(m_btnSendFeedbackNo, isGoingToShow);
 	   EnableRenderer(m_btnSendFeedbackYes, isGoingToShow);
         
-       m_msgSendFeedback = isGoingToShow? Game.GetLocalizationManager().GetString(0): string.Empty;
+       m_msgSendFeedback = isGoingToShow? Game.GetLocalizationManager().GetString(LocalizationManager.MSG_FEEDBACK): string.Empty;
 		m_isPopUpDialog = isGoingToShow;
     }
 	
@@ -635,7 +635,7 @@ public class GameManager : MonoBehaviour {
 	   EnableRenderer(m_btnMoreAppsNo, isGoingToShow);
 	   EnableRenderer(m_btnMoreAppsYes, isGoingToShow);
 	   
-	    m_msgMoreApps = isGoingToShow? Game.GetLocalizationManager().GetString(47): string.Empty;
+	    m_msgMoreApps = isGoingToShow? Game.GetLocalizationManager().GetString(LocalizationManager.MSG_MOREAPPS): string.Empty;
 		m_isPopUpDialog = isGoingToShow;
     }
 
@@ -645,7 +645,7 @@ public class GameManager : MonoBehaviour {
 	   EnableRenderer(m_btnRateAppYes, isGoingToShow);
 	   EnableRenderer(m_btnRateAppLater, isGoingToShow);
 	   
-	    m_msgRateApp = isGoingToShow? Game.GetLocalizationManager().GetString(64): string.Empty;
+	    m_msgRateApp = isGoingToShow? Game.GetLocalizationManager().GetString(LocalizationManager.MSG_RATEAPP): string.Empty;
 		m_isPopUpDialog = isGoingToShow;
     }
     
@@ -741,7 +741,7 @@ public class GameManager : MonoBehaviour {
 		string lang = Game.GetLocalizationManager().GetLanguage();
 
 		if (m_FeedbackAppsLabel == null && m_showFeedbackDialog) { //Not false
-            m_FeedbackAppsLabel = GettUILabel(m_labelSendFeedbackDir);
+            m_FeedbackAppsLabel = GetUILabel(m_labelSendFeedbackDir);
             m_FeedbackAppsLabel.font = lang == "EN" ? "typewriter22" : "ARIALUNI23";
             m_FeedbackAppsLabel.Value = m_msgSendFeedback;
             m_FeedbackAppsLabel.alignment = TextAnchor.MiddleCenter;
@@ -750,7 +750,7 @@ public class GameManager : MonoBehaviour {
 
 		if (m_MoreAppsLabel == null && m_showMoreAppsDialog) { //Not false
 			EnableCommonButtons(false);
-			m_MoreAppsLabel = GettUILabel(m_labelMoreAppsDir);
+			m_MoreAppsLabel = GetUILabel(m_labelMoreAppsDir);
             m_MoreAppsLabel.font = lang == "EN" ? "typewriter34" : "ARIALUNI23";
             m_MoreAppsLabel.Value = m_msgMoreApps;
             m_MoreAppsLabel.alignment = TextAnchor.MiddleCenter;
@@ -759,7 +759,7 @@ public class GameManager : MonoBehaviour {
 
 		if (m_RateAppsLabel == null && m_showRateAppDialog) { //Not false
 			EnableCommonButtons(false);						
-			m_RateAppsLabel = GettUILabel(m_labelRateAppDir);
+			m_RateAppsLabel = GetUILabel(m_labelRateAppDir);
             m_RateAppsLabel.font = lang == "EN" ? "typewriter22" : "ARIALUNI23";
             m_RateAppsLabel.Value = m_msgRateApp;	
             m_RateAppsLabel.alignment = TextAnchor.MiddleCenter;
@@ -776,7 +776,7 @@ public class GameManager : MonoBehaviour {
 		}
     }
     
-	private UILabel GettUILabel(string p_dir) {
+	private UILabel GetUILabel(string p_dir) {
 		return Game.GetUIManager().controls[p_dir] as UILabel;
     }
 
