@@ -715,7 +715,7 @@ public class GameManager : MonoBehaviour {
             EnableRenderer(m_boxWpnBalisongLock, isGoingToShow);
         }
 	   	   
-	   ((ItemManager) (GameObject.Find("ItemManager").GetComponent<ItemManager>())).enabled = isGoingToShow;
+	   GameObject.Find("ItemManager").GetComponent<ItemManager>().enabled = isGoingToShow;
 	   
 	   m_isPopUpDialog = isGoingToShow;
     }
@@ -725,16 +725,16 @@ public class GameManager : MonoBehaviour {
 		    return;
         
 		if (m_FeedbackAppsLabel != null) {
-			m_FeedbackAppsLabel.GetComponent<UILabel>().enabled = m_showFeedbackDialog;
+			m_FeedbackAppsLabel.enabled = m_showFeedbackDialog;
 		}
 		if (m_MoreAppsLabel != null) {
-			m_MoreAppsLabel.GetComponent<UILabel>().enabled = m_showMoreAppsDialog;
+			m_MoreAppsLabel.enabled = m_showMoreAppsDialog;
 		}
 		if (m_RateAppsLabel != null) {
-			m_RateAppsLabel.GetComponent<UILabel>().enabled = m_showRateAppDialog;
+			m_RateAppsLabel.enabled = m_showRateAppDialog;
 		}
 		if (m_CreditsLabel != null) {
-			m_CreditsLabel.GetComponent<UIAutoScrollLabel>().isShowing = m_showCreditsDialog;
+			m_CreditsLabel.isShowing = m_showCreditsDialog;
 		}	
         
 		//Create if does not exist
@@ -777,7 +777,7 @@ public class GameManager : MonoBehaviour {
     }
     
 	private UILabel GetUILabel(string p_dir) {
-		return Game.GetUIManager().controls[p_dir] as UILabel;
+		return Game.GetUIManager().controls[p_dir];
     }
 
     private UIAutoScrollLabel GetUIScrollingLabel(string p_dir) {
