@@ -653,10 +653,10 @@ public class CoreScript : MonoBehaviour
 	private void HUDLoader()
 	{
 		string strPath = "Textures/gui/gamehud/background/";
-		graveHUD[0] = Resources.Load(strPath+"Gravebg_box_score") as Texture;
-		graveHUD[1] = Resources.Load(strPath+"Gravebg_pause_menu") as Texture;
-		morgueHUD[0] = Resources.Load(strPath+"Morguebg_box_score") as Texture;
-		morgueHUD[1] = Resources.Load(strPath+"Morguebg_pause_menu") as Texture;
+		graveHUD[BG_SCORE] = Resources.Load(strPath+"Gravebg_box_score") as Texture;
+		graveHUD[BG_IGMMENU] = Resources.Load(strPath+"Gravebg_pause_menu") as Texture;
+		morgueHUD[BG_SCORE] = Resources.Load(strPath+"Morguebg_box_score") as Texture;
+		morgueHUD[BG_IGMMENU] = Resources.Load(strPath+"Morguebg_pause_menu") as Texture;
 	}
 	
 	private static void MoveUITo(string p_uiName, float p_position) 
