@@ -74,8 +74,8 @@ public class CoreScript : MonoBehaviour
 	private Texture[] bgTextures = new Texture[4];
 
 	private string strObjHand;
-	private float m_thirdOfScreenWidth;
-	private float m_thirdOfScreenHeight;
+	private float m_ignoredCornerLeft;
+	private float m_ignoredCornerBottom;
 	private static Transform m_fingersColliderGrp;
 	private static Transform m_tableHitColliderGrp;
 	private static Transform m_spacesColliderGrp;
@@ -122,7 +122,7 @@ public class CoreScript : MonoBehaviour
 			m_btnPause.transform.position = new Vector3(1.4f,-8999.9f,0.7f);
 			m_btnSlideUp.transform.position = new Vector3(1.4f,-8999.9f,0.7f);
 			ShowDimMask(true);
-			HideDropdownMenu(true);
+			EnableDropdownMenu(true);
 			m_btnPause.renderer.enabled = false;
 			isDropdownVisible = true;
 		}      
@@ -144,7 +144,7 @@ public class CoreScript : MonoBehaviour
 		EnableColliders();
 		EnableChanceFingerColliders(false);
 		ShowDimMask(true);
-		HideDropdownMenu(false);
+		EnableDropdownMenu(false);
 		m_instance.StartCoroutine(DelayDebriefingPopup());
 	}
 
@@ -356,7 +356,7 @@ public class CoreScript : MonoBehaviour
 		GameObject.Find("Dim_Mask").renderer.enabled = isShow;
 	}
 
-	private static void HideDropdownMenu(bool doShow)
+	private static void EnableDropdownMenu(bool doShow)
 	{
 		  m_bgPauseMenu.renderer.enabled = doShow;
 		  m_btnPause.renderer.enabled = doShow;
@@ -391,8 +391,8 @@ public class CoreScript : MonoBehaviour
 	{
 		m_instance = this;
 		m_gameOverLockMethod = false;
-		m_thirdOfScreenWidth = Screen.width *0.85f;
-		m_thirdOfScreenHeight = Screen.height *0.75f;
+		m_ignoredCornerLeft = Screen.width *0.85f;
+		m_ignoredCornerBottom = Screen.height *0.75f;
 		HUDState = ScreenState.Gameplay;
 		m_bgScore = GameObject.Find("BG Score");
 		
@@ -525,7 +525,7 @@ public class CoreScript : MonoBehaviour
 	
 	private void ShowDropdownMenu()
 	{
-		HideDropdownMenu(true);
+		EnableDropdownMenu(true);
 		if(!isDropdownVisible)
 		{
 			MoveUITo("Bg_Pause_Menu",-8999.5f);
@@ -597,7 +597,7 @@ public class CoreScript : MonoBehaviour
 			System.GC.Collect();
 
 			Vector2 mousePos = Input.mousePosition;
-			if(mousePos.x > m_thirdOfScreenWidth && mousePos.y > m_thirdOfScreenHeight)
+			if(mousePos.x > m_ignoredCornerLeft && mousePos.y > m_ignoredCornerBottom)
 					return;
 
 			missCounter = 0;
