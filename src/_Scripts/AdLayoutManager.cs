@@ -30,7 +30,7 @@ public class AdLayoutManager {
 			m_isAdsInit = true;
 		}
 		
-		return m_javaObj == null ? false : true;
+		return m_javaObj != null;
 	}
 	
 	public void DisplayAds(){

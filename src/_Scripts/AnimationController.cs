@@ -73,7 +73,7 @@ public class AnimationController : MonoBehaviour {
 	}
 
 	public bool IsAnimationPlaying(){
-		return m_objHand.animation.isPlaying || m_objFingers.animation.isPlaying ? true : false;
+		return m_objHand.animation.isPlaying || m_objFingers.animation.isPlaying;
 	}
 
 	public void AnimateCutFinger(Finger p_fingerType){

@@ -148,7 +148,7 @@ public class LocalizationManager: MonoBehaviour, ILocalizedResource{
 	
 	private void SetLanguage(){
 		if(Application.isEditor){
-			m_curLang = (Languages)Enum.Parse(typeof(Languages),"EN");
+			m_curLang = Languages.EN;
 			return;
 		}
 		
@@ -166,7 +166,7 @@ public class LocalizationManager: MonoBehaviour, ILocalizedResource{
 		try{
 			m_curLang = (Languages)Enum.Parse(typeof(Languages),lang.ToUpper());
 		}catch{
-			m_curLang = (Languages)Enum.Parse(typeof(Languages),"EN");
+			m_curLang = Languages.EN;
 		}
 	}
 	
