@@ -33,7 +33,7 @@ public sealed class notification {
 	{
 		Debug.Log("requestPush Called");
 
-		string m_firstMsg = string.Empty;
+		string firstMsg = string.Empty;
 		
 		if(Application.isEditor) return;
 		
@@ -41,8 +41,8 @@ public sealed class notification {
 		string deviceLanguage = null;
 		
 		//Check the Device Language
-		using(AndroidJavaClass m_javaLocale = new AndroidJavaClass("java.util.Locale"))
-			using(AndroidJavaObject javaLocaleObject = m_javaLocale.CallStatic<AndroidJavaObject>("getDefault")) 
+		using(AndroidJavaClass javaLocale = new AndroidJavaClass("java.util.Locale"))
+			using(AndroidJavaObject javaLocaleObject = javaLocale.CallStatic<AndroidJavaObject>("getDefault")) 
 			{
 				deviceLanguage = javaLocaleObject.Call<string>("getLanguage");
 				
@@ -54,7 +54,7 @@ public sealed class notification {
 
 		using(AndroidJavaObject javaNotificationObj = 
 			new AndroidJavaObject("com.teldetra.tools.notifications.PushNotification",  new object[] {m_javaMainObj}))
-			javaNotificationObj.Call("requestPush", new object[]{SystemInfo.deviceUniqueIdentifier, p_gameId, m_firstMsg});
+			javaNotificationObj.Call("requestPush", new object[]{SystemInfo.deviceUniqueIdentifier, p_gameId, firstMsg});
 	}//Perform main request for push notification
 
 
